@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class shoot : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+        // The gun is read every frame, so switching guns takes effect at once.
+        shoot.CurrentGun = this.List.currentGun.GetComponent<abstract_Gun>();
+        if (Input.GetMouseButton(0) && this.d == 0f)
+        {
+            if (shoot.CurrentGun.ammo != 1)
+            {
+                this.d = shoot.CurrentGun.shootdelay;
+            }
+            shoot.CurrentGun.shoot();
+        }
+        if (this.d - Time.deltaTime > 0f)
+        {
+            this.d -= Time.deltaTime;
+            return;
+        }
+        // Clamping to exactly 0 lets the fire check compare d with 0.
+        if (this.d != 0f)
+        {
+            this.d = 0f;
+        }
+    }
+
+    public static abstract_Gun CurrentGun;
+
+    public Gun_List List;
+
+    private float d;
+}
