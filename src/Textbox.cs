@@ -124,10 +124,10 @@ public class Textbox : MonoBehaviour {
             NextKey = Input.GetKeyDown(KeyCode.Space);
             if (NextKey)
             {
-                if (Text != ListIndex)
+                if (TextIndex < ListIndex.Length)
                 {
-                    Text = ListIndex;
-                    TextIndex = ListIndex.Length;
+                    // Completes through OnTick so colour codes stay hidden.
+                    while (TextIndex < ListIndex.Length) OnTick();
                 }
                 else {
                     NextIndex();
