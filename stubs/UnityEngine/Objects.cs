@@ -49,6 +49,13 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
+        /// <summary>Destroys the object with its components.</summary>
+        internal void Kill()
+        {
+            destroyed = true;
+            foreach (var c in components) c.destroyed = true;
+        }
+
         internal void Attach(Component c)
         {
             c.gameObject = this;
