@@ -145,7 +145,7 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        static readonly float touching = 1e-3f;
+        static readonly float touching = 1e-3f, friction = 0.6f;
         static HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace UnityEngine
                 body.transform.position += body.velocity * dt;
                 foreach (var own in body.GetComponents<Collider>())
                     foreach (var wall in colliders)
-                        if (own.live && !own.isTrigger && !wall.isTrigger && wall.body == null) PushOut(body, own, wall);
+                        if (own.live && !own.isTrigger && !wall.isTrigger && wall.body == null) PushOut(body, own, wall, dt);
             }
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -192,7 +192,7 @@ namespace UnityEngine
         }
 
         /// <summary>Out along the axis, x or y, of least overlap; velocity into the wall is lost.</summary>
-        static void PushOut(Rigidbody body, Collider own, Collider wall)
+        static void PushOut(Rigidbody body, Collider own, Collider wall, float dt)
         {
             var o = own.Overlap(wall);
             if (o.x <= 0 || o.y <= 0 || o.z <= 0) return;
@@ -205,6 +205,8 @@ namespace UnityEngine
             body.transform.position = p;
             var v = body.velocity;
             if (v[axis] * dir < 0) v[axis] = 0;
+            // Resting on the wall, sliding slows by friction.
+            if (axis == 1 && dir > 0) v.x = Math.Sign(v.x) * Math.Max(0, Math.Abs(v.x) - friction * -gravity.y * dt);
             body.velocity = v;
         }
     }
