@@ -64,7 +64,14 @@ public class EnemyTests
         Assert.Null(Play.Find<script_soldier>());
         Assert.Equal(2, Count("Die(Clone)"));
         Assert.Equal(2, Count("AMMO(Clone)") + Count("HPUP(Clone)"));
-        Play.Frames(12);
+    }
+
+    [Fact]
+    public void ADeathEffectPlaysItsFramesOnceAndGoes()
+    {
+        Play.Level(1);
+        Play.Find<script_enemy>().health = 0;
+        Play.Frames(13);
         Assert.Equal("Die2", Play.Find<script_SpriteParticle>().GetComponent<SpriteRenderer>().sprite.name);
         Play.Frames(10);
         Assert.Equal(0, Count("Die(Clone)"));
