@@ -54,7 +54,7 @@ public static class Levels
         player.AddComponent<Char_Trigger>();
         var kick = player.AddComponent<SphereCollider>();
         kick.isTrigger = true;
-        kick.enabled = false;
+        kick.center = new Vector3(1.8379f, 0.5f, 0);
         player.AddComponent<Char_OnKick>();
         var armRot = player.AddComponent<get_ArmRot>();
 
@@ -103,8 +103,8 @@ public static class Levels
         var hpUp = Engine.Prefab(Pickup<hp_pickup>("HPUP", 0));
         var ammo = Engine.Prefab(Pickup<ammo_pickup>("AMMO", 0));
         Pickup<gun_pickup>("Gun_Pickup", 5).GetComponent<gun_pickup>().WeaponID = 1;
-        Pickup<ammo_pickup>("Ammo_Pickup", 7);
-        Pickup<hp_pickup>("HP_Pickup", 9);
+        Pickup<ammo_pickup>("Ammo_Pickup", 9);
+        Pickup<hp_pickup>("HP_Pickup", 13);
 
         var talk = Make("Talk", -3, 1);
         Box(talk, 2, 2, true);

@@ -75,6 +75,9 @@ public class LevelTests
         Assert.Equal(1080, GUI_Math.AmmoSpacePos.x);
         Assert.Equal(620, GUI_Math.AmmoSpacePos.y);
         Assert.False(Cursor.visible);
+        Cursor.visible = true;
+        Play.Frames(1);
+        Assert.False(Cursor.visible);
     }
 
     [Fact]

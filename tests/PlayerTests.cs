@@ -58,6 +58,7 @@ public class PlayerTests
     {
         Play.Level(1);
         Play.Find<script_enemy>().transform.position = new Vector3(2, 1, 0);
+        Play.Player.GetComponent<SphereCollider>().enabled = false;
         Play.Frames(2);
         Assert.Empty(Engine.log);
         Play.Player.GetComponent<SphereCollider>().enabled = true;
