@@ -18,6 +18,7 @@ public class EnemyTests
         Assert.Equal(1, Count("MolotovLeft(Clone)"));
         Assert.Equal(1.5f, enemy.cooldown);
         Play.Frames(60);
+        Assert.NotEqual(script_enemy.States.Attack, enemy.state);
         Assert.Equal(0, Count("MolotovLeft(Clone)"));
         var fire = Play.Find<fire_disappear>();
         Assert.Equal(4, Play.Find<Player_Health>().Health);
