@@ -22,13 +22,11 @@ namespace UnityEngine
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
             Engine.Copy(original, position, rotation);
 
-        /// <summary>Takes effect at the end of the frame.</summary>
-        public static void Destroy(Object obj) => Engine.destroying.Add(obj);
+        /// <summary>Destroys a GameObject, the only kind the scripts destroy, at the end of the frame.</summary>
+        public static void Destroy(Object obj) => Engine.destroying.Add((GameObject)obj);
 
         public static void DontDestroyOnLoad(Object target) =>
             ((target as Component)?.gameObject ?? (GameObject)target).transform.root.gameObject.kept = true;
-
-        public override string ToString() => name;
     }
 
     public class GameObject : Object
@@ -49,11 +47,12 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        /// <summary>Destroys the object with its components.</summary>
+        /// <summary>Destroys the object with its components and children.</summary>
         internal void Kill()
         {
             destroyed = true;
             foreach (var c in components) c.destroyed = true;
+            foreach (var child in transform.children) child.gameObject.Kill();
         }
 
         internal void Attach(Component c)
