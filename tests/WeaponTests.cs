@@ -45,6 +45,7 @@ public class WeaponTests
         Assert.Equal(0, guns.Index);
         Assert.True(guns.Guns[0].activeSelf);
         Assert.Equal(0, melon.ammo);
+        Assert.Equal(3, Count("Melon_Bullet"));
     }
 
     [Fact]
