@@ -4,8 +4,6 @@ using Xunit;
 
 public class EnemyTests
 {
-    static int Count(string name) => Engine.Objects().Count(g => g.name == name);
-
     [Fact]
     public void TheEnemyThrowsAMolotovThatBurnsThePlayerThenFadesAway()
     {
@@ -15,11 +13,11 @@ public class EnemyTests
         Play.Frames(5);
         Assert.Equal(script_enemy.States.Attack, enemy.state);
         Play.Frames(55);
-        Assert.Equal(1, Count("MolotovLeft(Clone)"));
+        Assert.Equal(1, Play.Count("MolotovLeft(Clone)"));
         Assert.Equal(1.5f, enemy.cooldown);
         Play.Frames(60);
         Assert.NotEqual(script_enemy.States.Attack, enemy.state);
-        Assert.Equal(0, Count("MolotovLeft(Clone)"));
+        Assert.Equal(0, Play.Count("MolotovLeft(Clone)"));
         var fire = Play.Find<fire_disappear>();
         Assert.Equal(4, Play.Find<Player_Health>().Health);
         Play.Frames(75);
@@ -63,8 +61,8 @@ public class EnemyTests
         Play.Frames(1);
         Assert.Null(Play.Find<script_enemy>());
         Assert.Null(Play.Find<script_soldier>());
-        Assert.Equal(2, Count("Die(Clone)"));
-        Assert.Equal(2, Count("AMMO(Clone)") + Count("HPUP(Clone)"));
+        Assert.Equal(2, Play.Count("Die(Clone)"));
+        Assert.Equal(2, Play.Count("AMMO(Clone)") + Play.Count("HPUP(Clone)"));
     }
 
     [Fact]
@@ -75,7 +73,7 @@ public class EnemyTests
         Play.Frames(13);
         Assert.Equal("Die2", Play.Find<script_SpriteParticle>().GetComponent<SpriteRenderer>().sprite.name);
         Play.Frames(10);
-        Assert.Equal(0, Count("Die(Clone)"));
+        Assert.Equal(0, Play.Count("Die(Clone)"));
     }
 
     [Fact]

@@ -25,4 +25,7 @@ public static class Play
         Engine.Objects().Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
 
     public static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+
+    /// <summary>How many objects in the scene have a name starting so.</summary>
+    public static int Count(string name) => Engine.Objects().Count(g => g.name.StartsWith(name));
 }

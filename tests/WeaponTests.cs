@@ -4,8 +4,6 @@ using Xunit;
 
 public class WeaponTests
 {
-    static int Count(string name) => Engine.Objects().Count(g => g.name.StartsWith(name));
-
     static Gun_List PickUpMelonGun()
     {
         Play.Level(1);
@@ -45,7 +43,7 @@ public class WeaponTests
         Assert.Equal(0, guns.Index);
         Assert.True(guns.Guns[0].activeSelf);
         Assert.Equal(0, melon.ammo);
-        Assert.Equal(3, Count("Melon_Bullet"));
+        Assert.Equal(3, Play.Count("Melon_Bullet"));
     }
 
     [Fact]
@@ -55,7 +53,7 @@ public class WeaponTests
         var water = Play.Find<Water_Gun>();
         Play.Frames(1);
         Play.Frames(1, KeyCode.Mouse0);
-        Assert.Equal(1, Count("Water_Bullet(Clone)"));
+        Assert.Equal(1, Play.Count("Water_Bullet(Clone)"));
         Assert.Equal(80.1f, water.am, 3);
         Assert.Contains(Engine.drawn, d => d.StartsWith("texture UIAmmo (x 1090, y 630, w 144.18,"));
         Play.Frames(200);
@@ -63,7 +61,7 @@ public class WeaponTests
         water.am = 19.9f;
         Play.Frames(1);
         Play.Frames(1, KeyCode.Mouse0);
-        Assert.Equal(1, Count("Water_Bullet(Clone)"));
+        Assert.Equal(1, Play.Count("Water_Bullet(Clone)"));
     }
 
     [Fact]
@@ -81,7 +79,7 @@ public class WeaponTests
         Assert.Equal(5, melon.ammo);
         Assert.Equal(2, melon.rounds);
         Assert.Contains(Engine.drawn, d => d.StartsWith("texture Melon_Rounds2 "));
-        Assert.Equal(3, Count("Melon_Bullet"));
+        Assert.Equal(3, Play.Count("Melon_Bullet"));
     }
 
     [Fact]

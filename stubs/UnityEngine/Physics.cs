@@ -160,8 +160,9 @@ namespace UnityEngine
                 if (body.useGravity) body.velocity += gravity * dt;
                 body.transform.position += body.velocity * dt;
                 foreach (var own in body.GetComponents<Collider>())
-                    foreach (var wall in colliders)
-                        if (own.live && !own.isTrigger && !wall.isTrigger && wall.body == null) PushOut(body, own, wall, dt);
+                    if (own.live && !own.isTrigger)
+                        foreach (var wall in colliders)
+                            if (!wall.isTrigger && wall.body == null) PushOut(body, own, wall, dt);
             }
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -175,17 +176,18 @@ namespace UnityEngine
                     bool first = !contacts.Contains((a, b));
                     if (a.isTrigger || b.isTrigger)
                     {
-                        if (first) Both(a, b, "OnTriggerEnter", a, b);
-                        Both(a, b, "OnTriggerStay", a, b);
+                        if (first) Both(a, b, "OnTriggerEnter", b, a);
+                        Both(a, b, "OnTriggerStay", b, a);
                     }
-                    else if (first) Both(a, b, "OnCollisionEnter", new Collision { collider = a }, new Collision { collider = b });
+                    else if (first) Both(a, b, "OnCollisionEnter", new Collision { collider = b }, new Collision { collider = a });
                 }
             contacts = now;
         }
 
         internal static void Forget() => contacts.Clear();
 
-        static void Both(Collider a, Collider b, string message, object toB, object toA)
+        /// <summary>Each object gets the message with what it is told of the other.</summary>
+        static void Both(Collider a, Collider b, string message, object toA, object toB)
         {
             Engine.SendAll(a.gameObject, message, toA);
             Engine.SendAll(b.gameObject, message, toB);
