@@ -47,9 +47,9 @@ public class Char_Controller : MonoBehaviour {
         Vector3 scale = transform.localScale;
         Vector3 size = new Vector3(col.radius * scale.x, col.height * scale.y, col.radius * scale.z);
         Vector3 positio = new Vector3(
-            col.center.x * size.x,
-            col.center.y * size.y,
-            col.center.z * size.z
+            col.center.x * scale.x,
+            col.center.y * scale.y,
+            col.center.z * scale.z
             );
 
         Vector3 pos = transform.position + positio + new Vector3(0, (size.y - 0.2f) / 2f, 0);
@@ -144,9 +144,9 @@ public class Char_Controller : MonoBehaviour {
 		}
         
         if (JumpC == 0 && !kicking) {
-            // Times 50 at the velocity write: Speed 10 at deltaTime 0.02 gives 0.2, so x velocity
-            // 10.
-            hspeed = Speed * move * Time.deltaTime;
+            // Over the 50 at the velocity write: Speed 10 gives 0.2, so x velocity 10 at any frame
+            // rate.
+            hspeed = Speed * move / 50f;
         }
 
         // Rounded so slight drift counts as 0 for the idle check below.
@@ -181,9 +181,7 @@ public class Char_Controller : MonoBehaviour {
 					if (JS == 1) {
 						if (hspeed - 1 > 0) {
 							hspeed -= 1 * Time.deltaTime;
-						} else {
-							hspeed = 0;
-						} if (hspeed + 1 < 0) {
+						} else if (hspeed + 1 < 0) {
 							hspeed += 1 * Time.deltaTime;
 						} else {
 							hspeed = 0;

@@ -25,6 +25,20 @@ public class PlayerTests
         Play.Frames(100, KeyCode.A);
         Assert.True(Play.Player.transform.localScale.x < 0);
         Assert.InRange(At.x, -7.5f, -6.9f);
+        Engine.step = 1 / 60f;
+        Play.Frames(2, KeyCode.D);
+        Assert.Equal(10, Play.Player.GetComponent<Rigidbody>().velocity.x, 3);
+    }
+
+    [Fact]
+    public void ARaisedColliderWalksUnderACeilingJustAboveIt()
+    {
+        Play.Level(1);
+        Play.Player.GetComponent<CapsuleCollider>().center = new Vector3(0, 0.5f, 0);
+        new GameObject("Ceiling").AddComponent<BoxCollider>().transform.position = new Vector3(-4, 2.7f, 0);
+        Play.Frames(30);
+        Play.Frames(100, KeyCode.A);
+        Assert.InRange(At.x, -7.5f, -6.9f);
     }
 
     [Fact]
