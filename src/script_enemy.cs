@@ -60,6 +60,7 @@ public class script_enemy : MonoBehaviour {
 	if(state == States.Walk)
 	{
 			wait=3;
+			rbody.velocity = new Vector3(0,0,0);
 			state=States.Stand;
 	}
 	else if(state == States.Stand)
@@ -98,8 +99,7 @@ public class script_enemy : MonoBehaviour {
 		     }
 		     
 		     spr.SetAnimation(1);
-		     // Walk speed is 3; Speed is not used.
-		     rbody.velocity = new Vector3(3*dir,0,0);
+		     rbody.velocity = new Vector3(Speed*dir,0,0);
 		     // Walking right checks waypoint A, left checks B, each within 1 unit.
 		     if(dir==1)
 		     {
@@ -152,6 +152,7 @@ public class script_enemy : MonoBehaviour {
 		     	{
 		     		if(spr.Animation_Index<2)
 		     		{spr.SetAnimation(2);
+		     		rbody.velocity = new Vector3(0,0,0);
 		     		}
 				// Enemy faces the player during the attack.
 				int dist = (int)Mathf.Sign(Player.transform.position.x-transform.position.x);

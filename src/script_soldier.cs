@@ -43,6 +43,7 @@ public class script_soldier : MonoBehaviour
         if (this.state == script_soldier.States.Walk)
         {
             this.wait = 3f;
+            this.rbody.velocity = new Vector3(0f, 0f, 0f);
             this.state = script_soldier.States.Stand;
             return;
         }
@@ -83,7 +84,7 @@ public class script_soldier : MonoBehaviour
                 this.cooldown = 0f;
             }
             this.spr.SetAnimation(1);
-            this.rbody.velocity = new Vector3((float)(3 * this.dir), 0f, 0f);
+            this.rbody.velocity = new Vector3((float)this.dir * this.Speed, 0f, 0f);
             // Moving right (dir 1) ends at WaypointA and moving left ends at WaypointB. Coming
             // within 1 unit starts the turn.
             if (this.dir == 1)
@@ -132,6 +133,7 @@ public class script_soldier : MonoBehaviour
             if (this.spr.Animation_Index < 2)
             {
                 this.spr.SetAnimation(2);
+                this.rbody.velocity = new Vector3(0f, 0f, 0f);
             }
             Vector3 toPlayer = this.Player.transform.position;
             // The aim point is 2 units below the player's position.

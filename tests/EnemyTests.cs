@@ -20,20 +20,25 @@ public class EnemyTests
         Assert.Equal(0, Play.Count("MolotovLeft(Clone)"));
         var fire = Play.Find<fire_disappear>();
         Assert.Equal(4, Play.Find<Player_Health>().Health);
-        Play.Frames(75);
+        Play.Frames(54);
         Assert.InRange(fire.transform.localScale.y, 0.4f, 0.6f);
         Play.Frames(80);
         Assert.Null(Play.Find<fire_disappear>());
     }
 
     [Fact]
-    public void TheEnemyWalksToAWaypointStandsThreeSecondsAndTurns()
+    public void TheEnemyAndTheSoldierWalkToAWaypointStandStillThreeSecondsAndTurn()
     {
         Play.Level(1);
         var enemy = Play.Find<script_enemy>();
-        Play.Frames(100);
+        var soldier = Play.Find<script_soldier>();
+        Play.Frames(70);
         Assert.Equal(script_enemy.States.Stand, enemy.state);
-        float x = enemy.transform.position.x;
+        Assert.Equal(script_soldier.States.Stand, soldier.state);
+        float x = enemy.transform.position.x, soldierX = soldier.transform.position.x;
+        Play.Frames(30);
+        Assert.Equal(x, enemy.transform.position.x);
+        Assert.Equal(soldierX, soldier.transform.position.x);
         Assert.InRange(x, 24, 25);
         Play.Frames(100);
         Assert.Equal(script_enemy.States.Stand, enemy.state);
@@ -82,7 +87,11 @@ public class EnemyTests
         Play.Level(1);
         var soldier = Play.Find<script_soldier>();
         Play.Player.transform.position = new Vector3(30, 1, 0);
-        Play.Frames(70);
+        Play.Frames(1);
+        float x = soldier.transform.position.x;
+        Play.Frames(59);
+        Assert.Equal(x, soldier.transform.position.x);
+        Play.Frames(10);
         Assert.Equal(1, soldier.source.plays);
         Assert.True(Play.Find<bullet_Gun>().GetComponent<Rigidbody>().velocity.x < -9);
         Play.Frames(50);
