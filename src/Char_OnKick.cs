@@ -13,9 +13,8 @@ public class Char_OnKick : MonoBehaviour {
     {
         if (trigger.enabled) {
             Vector3 lol = new Vector3(1.8379f, 0.5f, 0f);
-            // Sign scales the whole offset, so facing left also moves the sphere 0.5 down; scale
-            // magnitude is ignored.
-            Collider[] hitColliders = Physics.OverlapSphere(transform.position + (lol * Mathf.Sign(transform.localScale.x)), 0.5f);
+            // Sign mirrors the x offset only; scale magnitude is ignored.
+            Collider[] hitColliders = Physics.OverlapSphere(transform.position + new Vector3(lol.x * Mathf.Sign(transform.localScale.x), lol.y, lol.z), 0.5f);
             foreach (Collider hit in hitColliders)
             {
                 if (hit.gameObject != transform.gameObject && hit.gameObject.tag == "Enemy")
