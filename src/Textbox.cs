@@ -20,6 +20,7 @@ public class Textbox : MonoBehaviour {
     private int TextIndex;
     private string ListIndex;
     private bool NextKey;
+    private Color color = Color.blue;
 
     /// <summary>
     /// Created on demand; a scene instance registers itself in Awake instead.
@@ -58,6 +59,7 @@ public class Textbox : MonoBehaviour {
         Instance.Text = string.Empty;
         Instance.TextIndex = 0;
         Instance.ListIndex = string.Empty;
+        Instance.color = Color.blue;
         Instance.Opened = true;
 
     }
@@ -88,7 +90,7 @@ public class Textbox : MonoBehaviour {
     }
 
     /// <summary>
-    /// A "%" pair is consumed without display; only w, b and r set GUI.color.
+    /// A "%" pair is consumed without display; only w, b and r set the box colour.
     /// </summary>
     void OnTick() {
         if (TextIndex < ListIndex.Length)
@@ -97,15 +99,15 @@ public class Textbox : MonoBehaviour {
             {
                 if (ListIndex[TextIndex + 1] == 'w')
                 {
-                    GUI.color = Color.white;
+                    color = Color.white;
                 }
                 if (ListIndex[TextIndex + 1] == 'b')
                 {
-                    GUI.color = Color.blue;
+                    color = Color.blue;
                 }
                 if (ListIndex[TextIndex + 1] == 'r')
                 {
-                    GUI.color = Color.red;
+                    color = Color.red;
                 }
                 TextIndex += 2;
             }
@@ -151,7 +153,7 @@ public class Textbox : MonoBehaviour {
     void OnGUI()
     {
         if (Opened) {
-            GUI.color = Color.blue;
+            GUI.color = color;
             GUI.Box(new Rect(32, 32, 128, 48), Text);
         }
     }
