@@ -46,13 +46,13 @@ public class Char_Controller : MonoBehaviour {
     {
         Vector3 scale = transform.localScale;
         Vector3 size = new Vector3(col.radius * scale.x, col.height * scale.y, col.radius * scale.z);
-        Vector3 positio = new Vector3(
+        Vector3 center = new Vector3(
             col.center.x * scale.x,
             col.center.y * scale.y,
             col.center.z * scale.z
             );
 
-        Vector3 pos = transform.position + positio + new Vector3(0, (size.y - 0.2f) / 2f, 0);
+        Vector3 pos = transform.position + center + new Vector3(0, (size.y - 0.2f) / 2f, 0);
         float h = size.y / Iterations * (Perc * Iterations);
         return pos - new Vector3(0, h, 0);
     }
@@ -115,7 +115,7 @@ public class Char_Controller : MonoBehaviour {
         return Collide;
     }
 
-    int BTI(bool Boolean) {
+    int BoolToInt(bool Boolean) {
         if (Boolean) {
             return 1;
         }
@@ -123,16 +123,16 @@ public class Char_Controller : MonoBehaviour {
     }
 
     void Update() {
-        Left = BTI((Input.GetKey(KeyCode.A)));
-        Right = BTI((Input.GetKey(KeyCode.D)));
-        Jump = BTI((Input.GetKeyUp(KeyCode.W)));
-        JumpC = BTI((Input.GetKey(KeyCode.W)));
-        Kick = BTI(Input.GetKeyUp(KeyCode.Space));
-        KickC = BTI(Input.GetKey(KeyCode.Space));
+        Left = BoolToInt(Input.GetKey(KeyCode.A));
+        Right = BoolToInt(Input.GetKey(KeyCode.D));
+        Jump = BoolToInt(Input.GetKeyUp(KeyCode.W));
+        JumpC = BoolToInt(Input.GetKey(KeyCode.W));
+        Kick = BoolToInt(Input.GetKeyUp(KeyCode.Space));
+        KickC = BoolToInt(Input.GetKey(KeyCode.Space));
 
         // Both keys held cancel to 0.
         move = - Left + Right;
-        bool col = CheckCol(It);
+        bool wayClear = CheckCol(It);
 		
 		if (!kicking) {
 			if (move == -1) {
@@ -200,7 +200,7 @@ public class Char_Controller : MonoBehaviour {
                 }
             }
         }
-        if (!col) {
+        if (!wayClear) {
             hspeed = 0;
         }
 
