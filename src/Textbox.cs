@@ -18,7 +18,7 @@ public class Textbox : MonoBehaviour {
 
     private int Index;
     private int TextIndex;
-    private string ListIndex;
+    private string CurrentLine;
     private bool NextKey;
     private Color color = Color.blue;
 
@@ -58,7 +58,7 @@ public class Textbox : MonoBehaviour {
         Instance.tick = 0;
         Instance.Text = string.Empty;
         Instance.TextIndex = 0;
-        Instance.ListIndex = string.Empty;
+        Instance.CurrentLine = string.Empty;
         Instance.color = Color.blue;
         Instance.Opened = true;
 
@@ -72,7 +72,7 @@ public class Textbox : MonoBehaviour {
         Index = 0;
         tick = 0;
         TextIndex = 0;
-        ListIndex = string.Empty;
+        CurrentLine = string.Empty;
         Opened = false;
 
     }
@@ -93,27 +93,27 @@ public class Textbox : MonoBehaviour {
     /// A "%" pair is consumed without display; only w, b and r set the box colour.
     /// </summary>
     void OnTick() {
-        if (TextIndex < ListIndex.Length)
+        if (TextIndex < CurrentLine.Length)
         {
-            if (ListIndex[TextIndex] == '%' && TextIndex + 1 < ListIndex.Length)
+            if (CurrentLine[TextIndex] == '%' && TextIndex + 1 < CurrentLine.Length)
             {
-                if (ListIndex[TextIndex + 1] == 'w')
+                if (CurrentLine[TextIndex + 1] == 'w')
                 {
                     color = Color.white;
                 }
-                if (ListIndex[TextIndex + 1] == 'b')
+                if (CurrentLine[TextIndex + 1] == 'b')
                 {
                     color = Color.blue;
                 }
-                if (ListIndex[TextIndex + 1] == 'r')
+                if (CurrentLine[TextIndex + 1] == 'r')
                 {
                     color = Color.red;
                 }
                 TextIndex += 2;
             }
             // Then one visible character, so a code costs no extra tick.
-            if (TextIndex < ListIndex.Length) {
-                Text += ListIndex[TextIndex];
+            if (TextIndex < CurrentLine.Length) {
+                Text += CurrentLine[TextIndex];
                 TextIndex += 1;
             }
         }
@@ -126,17 +126,17 @@ public class Textbox : MonoBehaviour {
             NextKey = Input.GetKeyDown(KeyCode.Space);
             if (NextKey)
             {
-                if (TextIndex < ListIndex.Length)
+                if (TextIndex < CurrentLine.Length)
                 {
                     // Completes through OnTick so colour codes stay hidden.
-                    while (TextIndex < ListIndex.Length) OnTick();
+                    while (TextIndex < CurrentLine.Length) OnTick();
                 }
                 else {
                     NextIndex();
                 }
             }
             // Reloaded after NextIndex so a new line starts this frame.
-            ListIndex = List[Index];
+            CurrentLine = List[Index];
             // Scrollspeed 4 fills tick in about 0.25 s, roughly four characters a second.
             if (tick + Scrollspeed * Time.deltaTime < 1.0f)
             {
