@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class script_soldier : MonoBehaviour
@@ -9,21 +8,21 @@ public class script_soldier : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision collision)
     {
-        GameObject gameObject = collision.collider.gameObject;
-        if (gameObject.tag == "Player_Bullet" && gameObject.GetComponent<bullet_Damage>() != null)
+        GameObject col = collision.collider.gameObject;
+        if (col.tag == "Player_Bullet" && col.GetComponent<bullet_Damage>() != null)
         {
-            bullet_Damage component = gameObject.GetComponent<bullet_Damage>();
-            if (!component.Damaged)
+            bullet_Damage bul = col.GetComponent<bullet_Damage>();
+            if (!bul.Damaged)
             {
-                this.health -= component.Damage;
-                component.Damaged = true;
+                this.health -= bul.Damage;
+                bul.Damaged = true;
             }
         }
         // Touching the soldier hurts the player. This is checked apart from the bullet check, so
         // it applies to any collider carrying Player_Health.
-        if (gameObject.gameObject.GetComponent<Player_Health>() != null)
+        if (col.GetComponent<Player_Health>() != null)
         {
-            gameObject.gameObject.GetComponent<Player_Health>().Hurt();
+            col.GetComponent<Player_Health>().Hurt();
         }
     }
 
@@ -40,18 +39,18 @@ public class script_soldier : MonoBehaviour
     /// </summary>
     private void turnAround()
     {
-        if (this.state == script_soldier.States.Walk)
+        if (this.state == States.Walk)
         {
             this.wait = 3f;
             this.rbody.velocity = new Vector3(0f, 0f, 0f);
-            this.state = script_soldier.States.Stand;
+            this.state = States.Stand;
             return;
         }
-        if (this.state == script_soldier.States.Stand)
+        if (this.state == States.Stand)
         {
             this.dir *= -1;
-            base.transform.localScale = new Vector3((float)this.dir * this.scale, base.transform.localScale.y, base.transform.localScale.z);
-            this.state = script_soldier.States.Walk;
+            base.transform.localScale = new Vector3(this.dir * this.scale, base.transform.localScale.y, base.transform.localScale.z);
+            this.state = States.Walk;
         }
     }
 
@@ -71,7 +70,7 @@ public class script_soldier : MonoBehaviour
         // horizontal distance.
         this.Apos = new Vector3(this.WaypointA.transform.position.x, base.transform.position.y, base.transform.position.z);
         this.Bpos = new Vector3(this.WaypointB.transform.position.x, base.transform.position.y, base.transform.position.z);
-        if (this.state == script_soldier.States.Walk)
+        if (this.state == States.Walk)
         {
             // The countdown clamps to exactly 0, because the attack checks below compare cooldown
             // with 0 for equality.
@@ -84,7 +83,7 @@ public class script_soldier : MonoBehaviour
                 this.cooldown = 0f;
             }
             this.spr.SetAnimation(1);
-            this.rbody.velocity = new Vector3((float)this.dir * this.Speed, 0f, 0f);
+            this.rbody.velocity = new Vector3(this.dir * this.Speed, 0f, 0f);
             // Moving right (dir 1) ends at WaypointA and moving left ends at WaypointB. Coming
             // within 1 unit starts the turn.
             if (this.dir == 1)
@@ -100,10 +99,10 @@ public class script_soldier : MonoBehaviour
             }
             if (Vector3.Distance(this.Player.transform.position, base.transform.position) <= this.SeeDist && this.cooldown == 0f)
             {
-                this.state = script_soldier.States.Attack;
+                this.state = States.Attack;
             }
         }
-        if (this.state == script_soldier.States.Stand)
+        if (this.state == States.Stand)
         {
             this.spr.SetAnimation(0);
             if (this.wait - Time.deltaTime > 0f)
@@ -125,10 +124,10 @@ public class script_soldier : MonoBehaviour
             }
             if (Vector3.Distance(this.Player.transform.position, base.transform.position) <= this.SeeDist && this.cooldown == 0f)
             {
-                this.state = script_soldier.States.Attack;
+                this.state = States.Attack;
             }
         }
-        if (this.state == script_soldier.States.Attack)
+        if (this.state == States.Attack)
         {
             if (this.spr.Animation_Index < 2)
             {
@@ -141,21 +140,21 @@ public class script_soldier : MonoBehaviour
             int facing = (int)Mathf.Sign(this.Player.transform.position.x - base.transform.position.x);
             // Vector2.Angle is unsigned (0 to 180). The mirrored aim below handles the left-facing
             // case.
-            this.angle = Vector2.Angle(new Vector2((float)facing, 0f), new Vector2(toPlayer.x, toPlayer.y));
-            base.transform.localScale = new Vector3((float)facing * this.scale, base.transform.localScale.y, base.transform.localScale.z);
-            Vector3 rightAim = new Vector3(Mathf.Cos(this.Arms.transform.eulerAngles.z * 0.017453292f), Mathf.Sin(this.Arms.transform.eulerAngles.z * 0.017453292f), 0f);
-            Vector3 leftAim = new Vector3(Mathf.Cos((-this.Arms.transform.eulerAngles.z + 180f) * 0.017453292f), Mathf.Sin((-this.Arms.transform.eulerAngles.z + 180f) * 0.017453292f), 0f);
+            this.angle = Vector2.Angle(new Vector2(facing, 0f), new Vector2(toPlayer.x, toPlayer.y));
+            base.transform.localScale = new Vector3(facing * this.scale, base.transform.localScale.y, base.transform.localScale.z);
+            Vector3 rightAim = new Vector3(Mathf.Cos(this.Arms.transform.eulerAngles.z * Mathf.Deg2Rad), Mathf.Sin(this.Arms.transform.eulerAngles.z * Mathf.Deg2Rad), 0f);
+            Vector3 leftAim = new Vector3(Mathf.Cos((-this.Arms.transform.eulerAngles.z + 180f) * Mathf.Deg2Rad), Mathf.Sin((-this.Arms.transform.eulerAngles.z + 180f) * Mathf.Deg2Rad), 0f);
             // A shot fires only on image 12. The 1.5-second cooldown keeps that frame from firing
             // again on later updates.
             if (this.spr.Image_Index == 12 && this.cooldown == 0f)
             {
                 if (facing == 1)
                 {
-                    UnityEngine.Object.Instantiate(this.Bullet, base.transform.position + this.BOff + rightAim * this.BDist, Quaternion.Euler(0f, 0f, this.Arms.transform.eulerAngles.z));
+                    Instantiate(this.Bullet, base.transform.position + this.BOff + rightAim * this.BDist, Quaternion.Euler(0f, 0f, this.Arms.transform.eulerAngles.z));
                 }
                 if (facing == -1)
                 {
-                    UnityEngine.Object.Instantiate(this.Bullet, base.transform.position + this.BOff + leftAim * this.BDist, Quaternion.Euler(0f, 0f, -this.Arms.transform.eulerAngles.z + 180f));
+                    Instantiate(this.Bullet, base.transform.position + this.BOff + leftAim * this.BDist, Quaternion.Euler(0f, 0f, -this.Arms.transform.eulerAngles.z + 180f));
                 }
                 this.cooldown = 1.5f;
                 this.source.Play();
@@ -164,30 +163,30 @@ public class script_soldier : MonoBehaviour
             {
                 // Facing returns to the patrol direction, since the attack turned the soldier
                 // toward the player.
-                base.transform.localScale = new Vector3((float)this.dir * this.scale, base.transform.localScale.y, base.transform.localScale.z);
-                this.state = script_soldier.States.Walk;
+                base.transform.localScale = new Vector3(this.dir * this.scale, base.transform.localScale.y, base.transform.localScale.z);
+                this.state = States.Walk;
             }
         }
         if (this.health <= 0)
         {
-            int roll = UnityEngine.Random.Range(0, 100);
+            int roll = Random.Range(0, 100);
             // With rolls of 0 to 99, ammo drops 49% of the time and health 51%.
             if (roll < 49)
             {
-                UnityEngine.Object.Instantiate(this.AMMO, base.transform.position, Quaternion.identity);
+                Instantiate(this.AMMO, base.transform.position, Quaternion.identity);
             }
             else
             {
-                UnityEngine.Object.Instantiate(this.HPUP, base.transform.position, Quaternion.identity);
+                Instantiate(this.HPUP, base.transform.position, Quaternion.identity);
             }
-            UnityEngine.Object.Instantiate(this.Die, base.transform.position, Quaternion.identity);
-            UnityEngine.Object.Destroy(base.transform.gameObject);
+            Instantiate(this.Die, base.transform.position, Quaternion.identity);
+            Destroy(base.transform.gameObject);
         }
     }
 
     private void FixedUpdate()
     {
-        if (this.state == script_soldier.States.Attack)
+        if (this.state == States.Attack)
         {
             // In FixedUpdate, Time.deltaTime is the fixed step. At 0.02 s, the arm covers 20% of
             // the remaining rotation each step.
@@ -201,7 +200,7 @@ public class script_soldier : MonoBehaviour
 
     public float Speed = 3f;
 
-    public script_soldier.States state = script_soldier.States.Walk;
+    public States state = States.Walk;
 
     public GameObject Player;
 
