@@ -10,23 +10,23 @@ public class shoot : MonoBehaviour
     {
         // The gun is read every frame, so switching guns takes effect at once.
         shoot.CurrentGun = this.List.currentGun.GetComponent<abstract_Gun>();
-        if (Input.GetMouseButton(0) && this.d == 0f)
+        if (Input.GetMouseButton(0) && this.delay == 0f)
         {
             if (shoot.CurrentGun.ammo != 1)
             {
-                this.d = shoot.CurrentGun.shootdelay;
+                this.delay = shoot.CurrentGun.shootdelay;
             }
             shoot.CurrentGun.shoot();
         }
-        if (this.d - Time.deltaTime > 0f)
+        if (this.delay - Time.deltaTime > 0f)
         {
-            this.d -= Time.deltaTime;
+            this.delay -= Time.deltaTime;
             return;
         }
-        // Clamping to exactly 0 lets the fire check compare d with 0.
-        if (this.d != 0f)
+        // Clamping to exactly 0 lets the fire check compare delay with 0.
+        if (this.delay != 0f)
         {
-            this.d = 0f;
+            this.delay = 0f;
         }
     }
 
@@ -34,5 +34,5 @@ public class shoot : MonoBehaviour
 
     public Gun_List List;
 
-    private float d;
+    private float delay;
 }
