@@ -18,8 +18,7 @@ public class script_SpriteParticle : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		Sprite[] current = new Sprite[0];
-		current = Frames;
+		Sprite[] current = Frames;
 		if(Image_Index<=current.Length-1)
 		{
 		SR.sprite = current[Image_Index];
