@@ -155,16 +155,16 @@ public class script_enemy : MonoBehaviour {
 		     		rbody.velocity = new Vector3(0,0,0);
 		     		}
 				// Enemy faces the player during the attack.
-				int dist = (int)Mathf.Sign(Player.transform.position.x-transform.position.x);
-		     		transform.localScale = new Vector3(scale*dist,transform.localScale.y,transform.localScale.z);
+				int facing = (int)Mathf.Sign(Player.transform.position.x-transform.position.x);
+		     		transform.localScale = new Vector3(scale*facing,transform.localScale.y,transform.localScale.z);
 		     		// The throw happens on frame 12 of the attack animation; cooldown blocks a
 		     		// second throw that frame.
 		     		if(spr.Image_Index==12 && cooldown==0)
 		     		{
-					if(dist==1){
+					if(facing==1){
 		     		Instantiate(MolotovRight,transform.position+MolotovRightOffset,Quaternion.identity);
 		     		}
-		     		if(dist==-1)
+		     		if(facing==-1)
 		     		{
 		     		Instantiate(MolotovLeft,transform.position+MolotovLeftOffset,Quaternion.identity);
 		     		}
